@@ -25,7 +25,7 @@ partial class Program
         }
         // Only the first argument is checked for -v, so "-list -v" ends in help.
         isVerbose = args[0].Equals("-v");
-        if (args[0].Equals("-list"))
+        if (args[0].Equals("-list") && args.Length == 1)
         {
             return;
         }
