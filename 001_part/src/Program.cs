@@ -63,7 +63,7 @@ partial class Program
     {
         StringBuilder strb = new StringBuilder("  ");
         strb.Append('"').Append(name).Append('"').Append(": ");
-        strb.Append('"').Append(value).Append('"');
+        strb.Append('"').Append(value.Replace("\\", "\\\\").Replace("\"", "\\\"")).Append('"');
         if (! last)
         {
             strb.Append(", ");
