@@ -75,7 +75,7 @@ partial class Program
     /// Joins hex pairs with dashes, e.g. "001A2B3C4D5E" becomes "00-1A-2B-3C-4D-5E". A trailing odd
     /// character is dropped; an input shorter than two characters throws.
     /// </summary>
-    static string formapMacAddress(string collapsedAddr)
+    static string formatMacAddress(string collapsedAddr)
     {
         var strb = new StringBuilder(22);
         int bytes = collapsedAddr.Length / 2;
@@ -106,7 +106,7 @@ partial class Program
             i++;
 
             Console.WriteLine("{");
-            printLine("mac_address", formapMacAddress(apData.MacAddress));
+            printLine("mac_address", formatMacAddress(apData.MacAddress));
             printLine("ssid", apData.Ssid);
             printLine("signal_strength", apData.Rssi.ToString());
             printLine("channel", apData.channel.ToString());
