@@ -94,16 +94,16 @@ partial class Program
     /// Counts records across calls so the comma separator is written before every record except the
     /// first printed by the process.
     /// </summary>
-    static int i = 0;
+    static int printedRecords = 0;
     static void printAPList(ArrayList apList)
     {
         foreach (AP_Datas apData in apList)
         {
-            if (i != 0)
+            if (printedRecords != 0)
             {
                 Console.WriteLine(",");
             }
-            i++;
+            printedRecords++;
 
             Console.WriteLine("{");
             printLine("mac_address", formatMacAddress(apData.MacAddress));
